@@ -1,0 +1,155 @@
+using System;
+using System.Windows.Forms;
+using System.IO;
+
+namespace CCGDatabaseEditor
+{
+    public partial class Main : Form
+    {
+        public static Settings settings;
+        private Database cardDatabase;
+
+
+        public Main()
+        {
+            InitializeComponent();
+            settings = new Settings();
+            settings.load();
+        }
+
+        private void openToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            selectDatabasePath();
+        }
+
+        private void selectDatabasePath()
+        {
+            // The open dialog starts in the last folder a database was opened from.
+            openFileDialog1.InitialDirectory = settings.initial_path;
+
+            if (openFileDialog1.ShowDialog() == DialogResult.OK)
+            {
+                if(File.Exists(openFileDialog1.FileName))
+                {
+                    try
+                    {
+                        Cursor.Current = Cursors.WaitCursor;
+
+                        //load the database
+                        cardDatabase = new Database(File.ReadAllBytes(openFileDialog1.FileName));
+                        // Binding to the table collection lists every table name; ValueMember and
+                        // DisplayMember both use TableName.
+                        tableSelectionComboBox.DataSource = cardDatabase.GetDataSet().Tables;
+                        tableSelectionComboBox.DisplayMember = "TableName";
+                        tableSelectionComboBox.ValueMember = "TableName";
+
+                        // The opened file's folder becomes the start folder for the next open and
+                        // save.
+                        settings.initial_path = System.IO.Path.GetDirectoryName( openFileDialog1.FileName );
+
+                        // Card_Table is shown first; if the file has no such table, the grid binds
+                        // to null.
+                        filterTable("Card_Table");
+                    }
+                    catch (Exception ex)
+                    {
+                        MessageBox.Show("An error occured while trying to open database: \n " + ex.Message, "Error!", MessageBoxButtons.OK);
+                    }
+                    Cursor.Current = Cursors.Default;
+                }
+            }
+        }
+
+        private void filterTable(string table_name)
+        {
+            var vSource = new BindingSource();
+            vSource.DataSource = cardDatabase.GetDataSet().Tables[table_name];
+            dataGridView1.DataSource = vSource;
+        }
+
+        /// <summary>
+        /// Fires on every text change, including typed partial names that match no table.
+        /// </summary>
+        private void tableSelectionComboBox_TextChanged(object sender, EventArgs e)
+        {
+            if(cardDatabase!=null)
+             filterTable(tableSelectionComboBox.Text);
+        }
+
+
+        /// <summary>
+        /// Each edit is checked by converting it to int. A failure only shows a message, and the
+        /// value stays in the cell.
+        /// </summary>
+        private void dataGridView1_CellValueChanged_IsIntColumn(object sender, DataGridViewCellEventArgs e)
+        {
+            DataGridViewTextBoxCell cell = dataGridView1.Rows[e.RowIndex].Cells[e.ColumnIndex] as DataGridViewTextBoxCell;
+
+            if (cell != null)
+            {
+                try
+                {
+                    int val = Convert.ToInt32(cell.Value);
+                }
+                catch(Exception exp)
+                {
+                    MessageBox.Show("An error occured while trying to parse column value: \n " + exp.Message, "Error!", MessageBoxButtons.OK);
+                }
+            }
+        }
+
+        private void saveAsToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            if (cardDatabase == null)
+                return;
+
+            saveFileDialog1.InitialDirectory = settings.initial_path;
+
+            if (saveFileDialog1.ShowDialog() == DialogResult.OK)
+            {
+                cardDatabase.saveData(saveFileDialog1.FileName);
+            }
+        }
+
+        private void exitToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            // The process ends without closing the form, so FormClosed never runs and settings are
+            // not saved on this path.
+            Environment.Exit(0);
+        }
+
+        private void button1_Click(object sender, EventArgs e)
+        {
+            if (cardDatabase == null)
+                return;
+
+            saveFileDialog1.InitialDirectory = settings.initial_path;
+
+            if (saveFileDialog1.ShowDialog() == DialogResult.OK)
+            {
+                cardDatabase.saveData(saveFileDialog1.FileName);
+
+                MessageBox.Show("Saved successfully !", "Information!", MessageBoxButtons.OK);
+            }
+        }
+
+        private void setSourceToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            // The dialog result is ignored, so Cancel still stores whatever path the dialog holds.
+            folderBrowserDialog1.ShowDialog();
+            settings.initial_path = folderBrowserDialog1.SelectedPath;
+        }
+
+        private void Main_FormClosed(object sender, FormClosedEventArgs e)
+        {
+            // Settings are written only when the form closes normally.
+            settings.save();
+        }
+
+        private void setSourceToolStripMenuItem1_Click(object sender, EventArgs e)
+        {
+            folderBrowserDialog1.ShowDialog();
+            settings.base_path = folderBrowserDialog1.SelectedPath;
+        }
+    }
+}
