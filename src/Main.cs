@@ -37,9 +37,9 @@ namespace CCGDatabaseEditor
 
                         //load the database
                         cardDatabase = new Database(File.ReadAllBytes(openFileDialog1.FileName));
-                        // Binding to the table collection lists every table name; ValueMember and
+                        // Binding to a list of the tables lists every table name; ValueMember and
                         // DisplayMember both use TableName.
-                        tableSelectionComboBox.DataSource = cardDatabase.GetDataSet().Tables;
+                        tableSelectionComboBox.DataSource = new System.Collections.ArrayList(cardDatabase.GetDataSet().Tables);
                         tableSelectionComboBox.DisplayMember = "TableName";
                         tableSelectionComboBox.ValueMember = "TableName";
 
@@ -64,7 +64,10 @@ namespace CCGDatabaseEditor
         {
             var vSource = new BindingSource();
             vSource.DataSource = cardDatabase.GetDataSet().Tables[table_name];
+            // Mono's grid cannot bind while its columns size themselves to their cells.
+            dataGridView1.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.None;
             dataGridView1.DataSource = vSource;
+            dataGridView1.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.AllCells;
         }
 
         /// <summary>
@@ -113,9 +116,8 @@ namespace CCGDatabaseEditor
 
         private void exitToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            // The process ends without closing the form, so FormClosed never runs and settings are
-            // not saved on this path.
-            Environment.Exit(0);
+            // Closing the form runs FormClosed, which saves the settings.
+            Close();
         }
 
         private void button1_Click(object sender, EventArgs e)
@@ -135,9 +137,9 @@ namespace CCGDatabaseEditor
 
         private void setSourceToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            // The dialog result is ignored, so Cancel still stores whatever path the dialog holds.
-            folderBrowserDialog1.ShowDialog();
-            settings.initial_path = folderBrowserDialog1.SelectedPath;
+            // The folder is stored only when the dialog returns OK, so Cancel keeps the setting.
+            if (folderBrowserDialog1.ShowDialog() == DialogResult.OK)
+                settings.initial_path = folderBrowserDialog1.SelectedPath;
         }
 
         private void Main_FormClosed(object sender, FormClosedEventArgs e)
@@ -148,8 +150,8 @@ namespace CCGDatabaseEditor
 
         private void setSourceToolStripMenuItem1_Click(object sender, EventArgs e)
         {
-            folderBrowserDialog1.ShowDialog();
-            settings.base_path = folderBrowserDialog1.SelectedPath;
+            if (folderBrowserDialog1.ShowDialog() == DialogResult.OK)
+                settings.base_path = folderBrowserDialog1.SelectedPath;
         }
     }
 }
