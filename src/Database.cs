@@ -244,124 +244,127 @@ namespace CCGDatabaseEditor
             // Layout written: header, table count, then every table header, then every data block
             // in the same table order. Offsets are computed up front because all headers come
             // before the data.
-            FileStream fileStream = File.Open(file, FileMode.Create);
-            int total_length = 0;
-            //write database header
-            fileStream.Write(header, 0, header.Length);
-            total_length += header.Length;
-
-            //write table count
-            fileStream.Write(BitConverter.GetBytes(myData.Tables.Count), 0, 4);
-            total_length += 4;
-
-            List<byte[]> mydata_table = new List<byte[]>();
-            //compute the the size of table headers
-            foreach (DataTable myTable in myData.Tables)
+            // The using block closes the file also when a write throws.
+            using (FileStream fileStream = File.Open(file, FileMode.Create))
             {
-                //string_length				4
-                total_length += 4;
-                //table_name				string_length
-                total_length += myTable.TableName.Length;
-                //data_offset				4
-                total_length += 4;
-                //data_size					4
-                total_length += 4;
-                //number_of_result_fields	4
-                total_length += 4;
-                //field_types				4 * number_of_result_fields
-                total_length += myTable.Columns.Count * 4;
-            }
+                int total_length = 0;
+                //write database header
+                fileStream.Write(header, 0, header.Length);
+                total_length += header.Length;
 
-            System.Text.Encoding ascii = new System.Text.ASCIIEncoding();
+                //write table count
+                fileStream.Write(BitConverter.GetBytes(myData.Tables.Count), 0, 4);
+                total_length += 4;
 
-            int col_index;
-            byte[] temp_value;
-            //write table info and table dataa
-            foreach (DataTable myTable in myData.Tables)
-            {
-                List<byte> current_table_data = new List<byte>();
-
-                //write the actual values
-                foreach (DataRow myRow in myTable.Rows)
+                List<byte[]> mydata_table = new List<byte[]>();
+                //compute the the size of table headers
+                foreach (DataTable myTable in myData.Tables)
                 {
-                    col_index = 0;
-                    temp_value = null;
+                    //string_length				4
+                    total_length += 4;
+                    //table_name				string_length
+                    total_length += myTable.TableName.Length;
+                    //data_offset				4
+                    total_length += 4;
+                    //data_size					4
+                    total_length += 4;
+                    //number_of_result_fields	4
+                    total_length += 4;
+                    //field_types				4 * number_of_result_fields
+                    total_length += myTable.Columns.Count * 4;
+                }
+
+                System.Text.Encoding ascii = new System.Text.ASCIIEncoding();
+
+                int col_index;
+                byte[] temp_value;
+                //write table info and table dataa
+                foreach (DataTable myTable in myData.Tables)
+                {
+                    List<byte> current_table_data = new List<byte>();
+
+                    //write the actual values
+                    foreach (DataRow myRow in myTable.Rows)
+                    {
+                        col_index = 0;
+                        temp_value = null;
+                        foreach (CCGDataColumn myCol in myTable.Columns)
+                        {
+                            switch (myCol.field_type)
+                            {
+                                case 9://floaat
+                                    {
+                                        temp_value = BitConverter.GetBytes(Convert.ToSingle(myRow[col_index]));
+                                        foreach (byte myByte in temp_value)
+                                            current_table_data.Add(myByte);
+                                    }
+                                    break;
+                                case 7://int
+                                    {
+                                        temp_value = BitConverter.GetBytes(Convert.ToInt32(myRow[col_index]));
+                                        foreach (byte myByte in temp_value)
+                                            current_table_data.Add(myByte);
+                                    }
+                                    break;
+
+                                case 6://bool
+                                    {
+                                        temp_value = BitConverter.GetBytes(Convert.ToInt32(myRow[col_index]));
+                                        foreach (byte myByte in temp_value)
+                                            current_table_data.Add(myByte);
+                                    }
+                                    break;
+
+                                case 5: //string
+                                    {
+
+                                        // The string length is taken in characters; it matches the
+                                        // byte count only for ASCII text.
+                                        temp_value = BitConverter.GetBytes(Convert.ToInt32(myRow[col_index].ToString().Length));
+                                        foreach (byte myByte in temp_value)
+                                            current_table_data.Add(myByte);
+                                        temp_value = ascii.GetBytes(myRow[col_index].ToString());
+                                        foreach (byte myByte in temp_value)
+                                            current_table_data.Add(myByte);
+                                    }
+                                    break;
+                                // Columns with any other type write nothing, so they are not re-read
+                                // correctly on the next load.
+                                default: break;
+                            }
+                            col_index++;
+                        }
+                    }
+                    mydata_table.Add(current_table_data.ToArray());
+
+                    //write the headers
+                    //write table name length
+                    fileStream.Write(BitConverter.GetBytes(myTable.TableName.Length), 0, 4);
+                    //write table name
+                    fileStream.Write(ascii.GetBytes(myTable.TableName), 0, myTable.TableName.Length);
+                    //write data offset
+                    fileStream.Write(BitConverter.GetBytes(total_length), 0, 4);
+                    //write data size
+                    fileStream.Write(BitConverter.GetBytes(current_table_data.Count), 0, 4);
+                    //write result field count
+                    fileStream.Write(BitConverter.GetBytes(myTable.Columns.Count), 0, 4);
+                    //wrtie result field sizes
                     foreach (CCGDataColumn myCol in myTable.Columns)
                     {
-                        switch (myCol.field_type)
-                        {
-                            case 9://floaat
-                                {
-                                    temp_value = BitConverter.GetBytes(Convert.ToSingle(myRow[col_index]));
-                                    foreach (byte myByte in temp_value)
-                                        current_table_data.Add(myByte);
-                                }
-                                break;
-                            case 7://int
-                                {
-                                    temp_value = BitConverter.GetBytes(Convert.ToInt32(myRow[col_index]));
-                                    foreach (byte myByte in temp_value)
-                                        current_table_data.Add(myByte);
-                                }
-                                break;
-
-                            case 6://bool
-                                {
-                                    temp_value = BitConverter.GetBytes(Convert.ToInt32(myRow[col_index]));
-                                    foreach (byte myByte in temp_value)
-                                        current_table_data.Add(myByte);
-                                }
-                                break;
-
-                            case 5: //string
-                                {
-
-                                    // The string length is taken in characters; it matches the
-                                    // byte count only for ASCII text.
-                                    temp_value = BitConverter.GetBytes(Convert.ToInt32(myRow[col_index].ToString().Length));
-                                    foreach (byte myByte in temp_value)
-                                        current_table_data.Add(myByte);
-                                    temp_value = ascii.GetBytes(myRow[col_index].ToString());
-                                    foreach (byte myByte in temp_value)
-                                        current_table_data.Add(myByte);
-                                }
-                                break;
-                            // Columns with any other type write nothing, so they are not re-read
-                            // correctly on the next load.
-                            default: break;
-                        }
-                        col_index++;
+                        fileStream.Write(BitConverter.GetBytes(myCol.field_type), 0, 4);
                     }
-                }
-                mydata_table.Add(current_table_data.ToArray());
 
-                //write the headers
-                //write table name length
-                fileStream.Write(BitConverter.GetBytes(myTable.TableName.Length), 0, 4);
-                //write table name
-                fileStream.Write(ascii.GetBytes(myTable.TableName), 0, myTable.TableName.Length);
-                //write data offset
-                fileStream.Write(BitConverter.GetBytes(total_length), 0, 4);
-                //write data size
-                fileStream.Write(BitConverter.GetBytes(current_table_data.Count), 0, 4);
-                //write result field count
-                fileStream.Write(BitConverter.GetBytes(myTable.Columns.Count), 0, 4);
-                //wrtie result field sizes
-                foreach (CCGDataColumn myCol in myTable.Columns)
+                    // Advances the running offset so the next table's data begins after this block.
+                    total_length += current_table_data.Count;
+                }
+
+                foreach (byte[] temp in mydata_table)
                 {
-                    fileStream.Write(BitConverter.GetBytes(myCol.field_type), 0, 4);
+                    fileStream.Write(temp, 0, temp.Length);
                 }
 
-                // Advances the running offset so the next table's data begins after this block.
-                total_length += current_table_data.Count;
+                fileStream.Close();
             }
-
-            foreach (byte[] temp in mydata_table)
-            {
-                fileStream.Write(temp, 0, temp.Length);
-            }
-
-            fileStream.Close();
         }
     }
 }

@@ -47,8 +47,9 @@ namespace CCGDatabaseEditor
                         // save.
                         settings.initial_path = System.IO.Path.GetDirectoryName( openFileDialog1.FileName );
 
-                        // Card_Table is shown first; if the file has no such table, the grid binds
-                        // to null.
+                        // Card_Table is shown first, in the combo box too; if the file has no such
+                        // table, the grid binds to null.
+                        tableSelectionComboBox.Text = "Card_Table";
                         filterTable("Card_Table");
                     }
                     catch (Exception ex)
@@ -81,10 +82,10 @@ namespace CCGDatabaseEditor
 
 
         /// <summary>
-        /// Each edit is checked by converting it to int. A failure only shows a message, and the
-        /// value stays in the cell.
+        /// Each edit is checked, before the grid takes it, by converting it to its column's type, so
+        /// text columns take any text. A failure shows a message and keeps the cell in edit.
         /// </summary>
-        private void dataGridView1_CellValueChanged_IsIntColumn(object sender, DataGridViewCellEventArgs e)
+        private void dataGridView1_CellValueChanged_IsIntColumn(object sender, DataGridViewCellValidatingEventArgs e)
         {
             DataGridViewTextBoxCell cell = dataGridView1.Rows[e.RowIndex].Cells[e.ColumnIndex] as DataGridViewTextBoxCell;
 
@@ -92,13 +93,22 @@ namespace CCGDatabaseEditor
             {
                 try
                 {
-                    int val = Convert.ToInt32(cell.Value);
+                    Convert.ChangeType(e.FormattedValue, cell.ValueType);
                 }
                 catch(Exception exp)
                 {
+                    e.Cancel = true;
                     MessageBox.Show("An error occured while trying to parse column value: \n " + exp.Message, "Error!", MessageBoxButtons.OK);
                 }
             }
+        }
+
+        /// <summary>
+        /// Mono's grid parses an edit before it raises CellValidating; a failure there comes here.
+        /// </summary>
+        private void dataGridView1_DataError(object sender, DataGridViewDataErrorEventArgs e)
+        {
+            MessageBox.Show("An error occured while trying to parse column value: \n " + e.Exception.Message, "Error!", MessageBoxButtons.OK);
         }
 
         private void saveAsToolStripMenuItem_Click(object sender, EventArgs e)

@@ -22,7 +22,7 @@ namespace CCGDatabaseEditor
         }
 
         /// <summary>
-        /// Each path is read as a 4-byte length followed by that many ASCII bytes, initial_path
+        /// Each path is read as a 4-byte length followed by that many UTF-8 bytes, initial_path
         /// first. A truncated file shows an error and leaves whatever was already read.
         /// </summary>
         public void load()
@@ -36,13 +36,13 @@ namespace CCGDatabaseEditor
                     //initial_path
                     int len = BitConverter.ToInt32(file, index);
                     index += 4;
-                    initial_path = System.Text.Encoding.ASCII.GetString(file, index, len);
+                    initial_path = System.Text.Encoding.UTF8.GetString(file, index, len);
                     index += len;
 
                     //base_path
                     len = BitConverter.ToInt32(file, index);
                     index += 4;
-                    base_path = System.Text.Encoding.ASCII.GetString(file, index, len);
+                    base_path = System.Text.Encoding.UTF8.GetString(file, index, len);
 
                 }catch(Exception ex)
                 {
@@ -59,27 +59,26 @@ namespace CCGDatabaseEditor
 
         /// <summary>
         /// The write order must match load: first the length, then the bytes, first for
-        /// initial_path, then for base_path. Writing by character count means the data is correct
-        /// only when the paths are ASCII.
+        /// initial_path, then for base_path. The length counts the UTF-8 bytes, so any path is kept.
         /// </summary>
         public void save()
         {
             try
             {
 
-                System.Text.Encoding ascii = new System.Text.ASCIIEncoding();
+                System.Text.Encoding utf8 = System.Text.Encoding.UTF8;
 
                 // FileMode.Create truncates any existing file. If a write throws, the stream is
                 // left open.
                 FileStream fileStream = File.Open("settings.bin", FileMode.Create);
 
                 //initial_path
-                fileStream.Write(BitConverter.GetBytes(initial_path.Length), 0, 4);
-                fileStream.Write(ascii.GetBytes(initial_path), 0, initial_path.Length);
+                fileStream.Write(BitConverter.GetBytes(utf8.GetByteCount(initial_path)), 0, 4);
+                fileStream.Write(utf8.GetBytes(initial_path), 0, utf8.GetByteCount(initial_path));
 
                 //base_path
-                fileStream.Write(BitConverter.GetBytes(base_path.Length), 0, 4);
-                fileStream.Write(ascii.GetBytes(base_path), 0, base_path.Length);
+                fileStream.Write(BitConverter.GetBytes(utf8.GetByteCount(base_path)), 0, 4);
+                fileStream.Write(utf8.GetBytes(base_path), 0, utf8.GetByteCount(base_path));
 
                 fileStream.Close();
 

@@ -2,14 +2,21 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text;
+using System.Windows.Forms;
 using Xunit;
+
+// Main's constructor replaces Main.settings and reads settings.bin from the working directory, which
+// SettingsTests changes: the test classes take turns.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace CCGDatabaseEditor.Tests
 {
     /// <summary>
     /// Builds a database file in bytes and opens and saves it through Database, with Main.settings
-    /// pointing at a folder that holds Card_Table.xml, as File > Open and Save do.
+    /// pointing at a folder that holds Card_Table.xml, as File > Open and Save do, and edits it in
+    /// the main window's grid.
     /// </summary>
     public class DatabaseTests : IDisposable
     {
@@ -106,6 +113,50 @@ namespace CCGDatabaseEditor.Tests
             File.Delete(Path.Combine(folder, "Card_Table.xml"));
 
             Assert.Throws<FileNotFoundException>(() => new Database(SampleFile("Goblin")));
+        }
+
+        [Fact]
+        public void EditInTheGrid_TakesTextInATextColumn_RefusesAnEmptyIntWithAMessage()
+        {
+            using (var main = new Main())
+            {
+                Main.settings.base_path = folder;
+                var flags = BindingFlags.Instance | BindingFlags.NonPublic;
+                var database = new Database(SampleFile("Goblin"));
+                typeof(Main).GetField("cardDatabase", flags).SetValue(main, database);
+                typeof(Main).GetMethod("filterTable", flags).Invoke(main, new object[] { "Card_Table" });
+                var grid = (DataGridView)typeof(Main).GetField("dataGridView1", flags).GetValue(main);
+                // Each message box that opens is counted and closed.
+                int messages = 0;
+                var timer = new System.Windows.Forms.Timer { Interval = 50 };
+                timer.Tick += (sender, e) =>
+                {
+                    foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f != main).ToList())
+                    {
+                        messages++;
+                        form.Close();
+                    }
+                };
+                main.Show();
+                timer.Start();
+                Func<int, string, bool> edit = (column, text) =>
+                {
+                    grid.CurrentCell = grid[column, 0];
+                    grid.BeginEdit(true);
+                    grid.EditingControl.Text = text;
+                    return grid.EndEdit();
+                };
+                var card = database.GetDataSet().Tables["Card_Table"];
+
+                Assert.True(edit(1, "Goblin King"));
+                Assert.Equal(0, messages);
+                Assert.Equal("Goblin King", card.Rows[0]["Name"]);
+
+                Assert.False(edit(3, ""));
+                Assert.Equal(1, messages);
+                Assert.Equal(1, card.Rows[0]["Rare"]);
+                timer.Stop();
+            }
         }
 
         [Fact]
