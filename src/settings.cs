@@ -73,12 +73,14 @@ namespace CCGDatabaseEditor
                 FileStream fileStream = File.Open("settings.bin", FileMode.Create);
 
                 //initial_path
-                fileStream.Write(BitConverter.GetBytes(utf8.GetByteCount(initial_path)), 0, 4);
-                fileStream.Write(utf8.GetBytes(initial_path), 0, utf8.GetByteCount(initial_path));
+                byte[] bytes = utf8.GetBytes(initial_path);
+                fileStream.Write(BitConverter.GetBytes(bytes.Length), 0, 4);
+                fileStream.Write(bytes, 0, bytes.Length);
 
                 //base_path
-                fileStream.Write(BitConverter.GetBytes(utf8.GetByteCount(base_path)), 0, 4);
-                fileStream.Write(utf8.GetBytes(base_path), 0, utf8.GetByteCount(base_path));
+                bytes = utf8.GetBytes(base_path);
+                fileStream.Write(BitConverter.GetBytes(bytes.Length), 0, 4);
+                fileStream.Write(bytes, 0, bytes.Length);
 
                 fileStream.Close();
 
