@@ -37,8 +37,8 @@ namespace CCGDatabaseEditor
             this.openToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.saveAsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripSeparator1 = new System.Windows.Forms.ToolStripSeparator();
-            this.setSourceToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.setSourceToolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
+            this.setInitialPathToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.setSourceFolderToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripSeparator2 = new System.Windows.Forms.ToolStripSeparator();
             this.exitToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.openFileDialog1 = new System.Windows.Forms.OpenFileDialog();
@@ -60,7 +60,7 @@ namespace CCGDatabaseEditor
             this.dataGridView1.Name = "dataGridView1";
             this.dataGridView1.Size = new System.Drawing.Size(777, 477);
             this.dataGridView1.TabIndex = 0;
-            this.dataGridView1.CellValidating += new System.Windows.Forms.DataGridViewCellValidatingEventHandler(this.dataGridView1_CellValueChanged_IsIntColumn);
+            this.dataGridView1.CellValidating += new System.Windows.Forms.DataGridViewCellValidatingEventHandler(this.dataGridView1_CellValidating);
             this.dataGridView1.DataError += new System.Windows.Forms.DataGridViewDataErrorEventHandler(this.dataGridView1_DataError);
             // 
             // menuStrip1
@@ -79,8 +79,8 @@ namespace CCGDatabaseEditor
             this.openToolStripMenuItem,
             this.saveAsToolStripMenuItem,
             this.toolStripSeparator1,
-            this.setSourceToolStripMenuItem,
-            this.setSourceToolStripMenuItem1,
+            this.setInitialPathToolStripMenuItem,
+            this.setSourceFolderToolStripMenuItem,
             this.toolStripSeparator2,
             this.exitToolStripMenuItem});
             this.fileToolStripMenuItem.Name = "fileToolStripMenuItem";
@@ -106,19 +106,19 @@ namespace CCGDatabaseEditor
             this.toolStripSeparator1.Name = "toolStripSeparator1";
             this.toolStripSeparator1.Size = new System.Drawing.Size(183, 6);
             // 
-            // setSourceToolStripMenuItem
+            // setInitialPathToolStripMenuItem
             // 
-            this.setSourceToolStripMenuItem.Name = "setSourceToolStripMenuItem";
-            this.setSourceToolStripMenuItem.Size = new System.Drawing.Size(186, 22);
-            this.setSourceToolStripMenuItem.Text = "Set Initial Path";
-            this.setSourceToolStripMenuItem.Click += new System.EventHandler(this.setSourceToolStripMenuItem_Click);
+            this.setInitialPathToolStripMenuItem.Name = "setInitialPathToolStripMenuItem";
+            this.setInitialPathToolStripMenuItem.Size = new System.Drawing.Size(186, 22);
+            this.setInitialPathToolStripMenuItem.Text = "Set Initial Path";
+            this.setInitialPathToolStripMenuItem.Click += new System.EventHandler(this.setInitialPathToolStripMenuItem_Click);
             // 
-            // setSourceToolStripMenuItem1
+            // setSourceFolderToolStripMenuItem
             // 
-            this.setSourceToolStripMenuItem1.Name = "setSourceToolStripMenuItem1";
-            this.setSourceToolStripMenuItem1.Size = new System.Drawing.Size(186, 22);
-            this.setSourceToolStripMenuItem1.Text = "Set Source Folder";
-            this.setSourceToolStripMenuItem1.Click += new System.EventHandler(this.setSourceToolStripMenuItem1_Click);
+            this.setSourceFolderToolStripMenuItem.Name = "setSourceFolderToolStripMenuItem";
+            this.setSourceFolderToolStripMenuItem.Size = new System.Drawing.Size(186, 22);
+            this.setSourceFolderToolStripMenuItem.Text = "Set Source Folder";
+            this.setSourceFolderToolStripMenuItem.Click += new System.EventHandler(this.setSourceFolderToolStripMenuItem_Click);
             // 
             // toolStripSeparator2
             // 
@@ -158,7 +158,7 @@ namespace CCGDatabaseEditor
             this.saveButton.TabIndex = 3;
             this.saveButton.Text = "Save";
             this.saveButton.UseVisualStyleBackColor = true;
-            this.saveButton.Click += new System.EventHandler(this.button1_Click);
+            this.saveButton.Click += new System.EventHandler(this.saveButton_Click);
             // 
             // folderBrowserDialog1
             // 
@@ -199,8 +199,8 @@ namespace CCGDatabaseEditor
         private System.Windows.Forms.ComboBox tableSelectionComboBox;
         private System.Windows.Forms.Button saveButton;
         private System.Windows.Forms.FolderBrowserDialog folderBrowserDialog1;
-        private ToolStripMenuItem setSourceToolStripMenuItem;
+        private ToolStripMenuItem setInitialPathToolStripMenuItem;
         private ToolStripSeparator toolStripSeparator2;
-        private ToolStripMenuItem setSourceToolStripMenuItem1;
+        private ToolStripMenuItem setSourceFolderToolStripMenuItem;
     }
 }

@@ -85,7 +85,7 @@ namespace CCGDatabaseEditor
         /// Each edit is checked, before the grid takes it, by converting it to its column's type, so
         /// text columns take any text. A failure shows a message and keeps the cell in edit.
         /// </summary>
-        private void dataGridView1_CellValueChanged_IsIntColumn(object sender, DataGridViewCellValidatingEventArgs e)
+        private void dataGridView1_CellValidating(object sender, DataGridViewCellValidatingEventArgs e)
         {
             DataGridViewTextBoxCell cell = dataGridView1.Rows[e.RowIndex].Cells[e.ColumnIndex] as DataGridViewTextBoxCell;
 
@@ -130,7 +130,7 @@ namespace CCGDatabaseEditor
             Close();
         }
 
-        private void button1_Click(object sender, EventArgs e)
+        private void saveButton_Click(object sender, EventArgs e)
         {
             if (cardDatabase == null)
                 return;
@@ -145,7 +145,7 @@ namespace CCGDatabaseEditor
             }
         }
 
-        private void setSourceToolStripMenuItem_Click(object sender, EventArgs e)
+        private void setInitialPathToolStripMenuItem_Click(object sender, EventArgs e)
         {
             // The folder is stored only when the dialog returns OK, so Cancel keeps the setting.
             if (folderBrowserDialog1.ShowDialog() == DialogResult.OK)
@@ -158,7 +158,7 @@ namespace CCGDatabaseEditor
             settings.save();
         }
 
-        private void setSourceToolStripMenuItem1_Click(object sender, EventArgs e)
+        private void setSourceFolderToolStripMenuItem_Click(object sender, EventArgs e)
         {
             if (folderBrowserDialog1.ShowDialog() == DialogResult.OK)
                 settings.base_path = folderBrowserDialog1.SelectedPath;
