@@ -44,7 +44,7 @@ namespace CCGDatabaseEditor
                 index += 4;
                 int size = ReadInt(data, index);
                 index += 4;
-                int result_field = ReadInt(data, index);
+                int result_field_count = ReadInt(data, index);
                 index += 4;
 
                 DataTable myTable = new DataTable(table_name);
@@ -53,7 +53,7 @@ namespace CCGDatabaseEditor
                 // Each field type in the file overrides the type chosen from the XML, so a
                 // column's width is taken from the file. Column ic must already exist from
                 // LoadXMLData, or the indexer throws.
-                for (int ic = 0; ic < result_field; ic++)
+                for (int ic = 0; ic < result_field_count; ic++)
                 {
                     int real_col_type = ReadInt(data, index);
                     index += 4;
@@ -86,15 +86,15 @@ namespace CCGDatabaseEditor
                 string table_description = doc.ChildNodes[1].ChildNodes[0].InnerXml;
                 XmlNode types = doc.ChildNodes[1].ChildNodes[1];
 
-                foreach (XmlNode var in types.ChildNodes)
+                foreach (XmlNode column_node in types.ChildNodes)
                 {
                     CCGDataColumn new_column = new CCGDataColumn();
-                    new_column.ColumnName = var.Name;
+                    new_column.ColumnName = column_node.Name;
                     mytable.Columns.Add(new_column);
 
                     // An ID column is always a unique, read-only int, whatever type its XML text
                     // names.
-                    if (var.Name == "ID")
+                    if (column_node.Name == "ID")
                     {
                         new_column.Unique = true;
                         new_column.ReadOnly = true;
@@ -102,7 +102,7 @@ namespace CCGDatabaseEditor
                         new_column.field_type = 7;
                         continue;
                     }
-                    switch (var.InnerText)
+                    switch (column_node.InnerText)
                     {
                         case "enum":
                         case "int":
@@ -168,9 +168,9 @@ namespace CCGDatabaseEditor
             {
                 List<object> all_objects = new List<object>();
                 List<string> all_strings = new List<string>();
-                foreach (CCGDataColumn myValue in myTable.Columns)
+                foreach (CCGDataColumn myCol in myTable.Columns)
                 {
-                    switch (myValue.field_type)
+                    switch (myCol.field_type)
                     {
                         case 9://floaat
                             all_objects.Add(ReadFloat(data, ind));
@@ -201,7 +201,7 @@ namespace CCGDatabaseEditor
                             // An unknown type is skipped as 4 bytes so the reader can go on,
                             // though the row may then be misaligned.
                             ind += 4;
-                            MessageBox.Show(myTable.TableName + "Unknown field type: " + myValue.field_type, "Grr", MessageBoxButtons.OK);
+                            MessageBox.Show(myTable.TableName + "Unknown field type: " + myCol.field_type, "Grr", MessageBoxButtons.OK);
                             break;
                     }
                 }
