@@ -17,7 +17,7 @@ namespace CCGDatabaseEditor
         {
             // The first 20 bytes are kept verbatim and written back unchanged by saveData; input
             // shorter than 20 bytes throws here.
-            Array.Copy(database_data, header, 20);
+            Array.Copy(database_data, header, header.Length);
             loadDatabase(database_data);
         }
 
@@ -320,7 +320,7 @@ namespace CCGDatabaseEditor
 
                                         // The string length is taken in characters; it matches the
                                         // byte count only for ASCII text.
-                                        temp_value = BitConverter.GetBytes(Convert.ToInt32(myRow[col_index].ToString().Length));
+                                        temp_value = BitConverter.GetBytes(myRow[col_index].ToString().Length);
                                         foreach (byte myByte in temp_value)
                                             current_table_data.Add(myByte);
                                         temp_value = ascii.GetBytes(myRow[col_index].ToString());
