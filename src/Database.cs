@@ -362,8 +362,6 @@ namespace CCGDatabaseEditor
                 {
                     fileStream.Write(temp, 0, temp.Length);
                 }
-
-                fileStream.Close();
             }
         }
     }
